@@ -83,6 +83,10 @@ namespace IxveTix.WinForms.Tests
             lcd.Spacing = 10;
             lcd.Spacing = -1;
             Assert.Equal(72, lcd.Height);
+            bool resized = false;
+            lcd.Resize += (sender, e) => resized = true;
+            lcd.Width = 54;
+            Assert.True(resized);
         }
 
         [Fact]

@@ -204,6 +204,7 @@ namespace IxveTix.WinForms.Lcd
             this.blockSize.Width = (this.Width - spacing * (DOT_COLS - 1)) / (float) DOT_COLS;
             this.blockSize.Height = this.blockSize.Width;
             this.Height = (int) (this.spacing * (DOT_ROWS - 1) + this.blockSize.Height * DOT_ROWS);
+            base.OnResize(e);
         }
     }
 }
