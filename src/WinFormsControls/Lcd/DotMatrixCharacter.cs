@@ -48,7 +48,7 @@ namespace IxveTix.WinForms.Lcd
             get { return this.cgramData; }
             set
             {
-                if (value == null || value.Length != 8)
+                if (value == null || value.Length != DOT_ROWS)
                     this.cgramData = null;
                 else
                     this.cgramData = value;
@@ -155,8 +155,8 @@ namespace IxveTix.WinForms.Lcd
             {
                 case DisplaySource.CGRAM:
                     // Take 8 bytes from CGRAM RAW data
-                    if (this.cgramData == null || this.cgramData.Length != 8)
-                        bitmap = new byte[8];
+                    if (this.cgramData == null || this.cgramData.Length != DOT_ROWS)
+                        bitmap = new byte[DOT_ROWS];
                     else
                         bitmap = cgramData;
                     break;
