@@ -30,7 +30,7 @@ namespace IxveTix.WinForms.Lcd
         // Draw circles instead of blocks
         private bool circleBlock = false;
 
-        #region Overrided Properties
+        #region Properties
 
         [Browsable(true)]
         public bool CircleBlock
